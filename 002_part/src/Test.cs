@@ -17,7 +17,7 @@ public static string subject;
 public static string body;
 public static OBJClass oSmtp;
 
-public ConsoleMailScope(GlobalScope parent) : base(parent, ((ScriptObject)parent).engine)
+public ConsoleMailScope(GlobalScope parent) : base(parent, parent.engine)
 {
 }
 
