@@ -69,7 +69,7 @@ public object SendInteractiveMail()
   oSmtp.Subject  = subject;
   oSmtp.BodyText = body;
   oSmtp.ServerAddr = server;
-  oSmtp.AddRecipient(rcpt, rcpt, 0);
+  oSmtp.AddRecipient(rcpt, rcpt, SMTP_ADDRTP.wRCPT);
   Console.WriteLine("From: {0}", sender);
   Console.WriteLine("To: {0}", rcpt);
   Console.WriteLine("Server: {0}", server);
